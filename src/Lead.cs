@@ -1,0 +1,15 @@
+/*
+ * One ad's advertiser as a run collects it.
+ */
+namespace Obsalin
+{
+    public class Lead
+    {
+        public string Id { get; set; }
+        public string Title { get; set; }
+        public string Name { get; set; }
+        public string Phone { get; set; }
+        public string Town { get; set; }
+        public string Url { get; set; }
+    }
+}
