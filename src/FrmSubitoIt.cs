@@ -101,7 +101,7 @@ namespace Obsalin
                 }
                 Step("Done: " + Session.Targets.Count + " ads");
             }
-            catch (OperationCanceledException)
+            catch (OperationCanceledException) when (IsDisposed)
             {
                 Step("Stopped");
             }
