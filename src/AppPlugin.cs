@@ -3,7 +3,6 @@
  * start, stop and reset them through one object.
  */
 using Obsalin.Subito.Models;
-using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 
@@ -17,10 +16,9 @@ namespace Obsalin
         public AppPlugin(Account account, object frmMenu)
         {
             Account = account;
-            _ = FrmPlugin = new FrmSubitoIt(account, (dynamic)frmMenu);
-            // Built after FrmPlugin, which it receives; the dynamic cast defers constructor choice
-            // to run time.
-            _ = FrmTemplate = new FrmTemplate(account, (dynamic)frmMenu, FrmPlugin);
+            FrmPlugin = new FrmSubitoIt(account, (Form)frmMenu);
+            // Built after FrmPlugin, which it receives.
+            FrmTemplate = new FrmTemplate(account, (Form)frmMenu, FrmPlugin);
         }
 
         /// <summary>
